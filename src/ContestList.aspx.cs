@@ -1,0 +1,210 @@
+using System;
+
+using ZoomLa.Common;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using ZoomLa.BLL;
+using ZoomLa.Model;
+
+public partial class User_OrderForm_ContestList : System.Web.UI.Page
+{
+    B_UserOrderList buol = new B_UserOrderList();	
+    protected B_User buser = new B_User();
+    protected B_Product  bll = new B_Product();
+    protected B_CartPro Cll = new B_CartPro();
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        try
+        {
+            M_UserInfo mu = buser.GetLogin();
+            string username = mu.UserName;
+            int userid = mu.UserID;
+            //删除
+            string  ltype=Request.QueryString["menu"];
+            int cesid = 0;
+            if (Request.QueryString["cid"] != null)
+            {
+                cesid = int.Parse(Request.QueryString["cid"].ToString());
+            }
+            switch (ltype)
+            {
+                case "del":
+                    DataTable dtdel = buol.GetOrderListByUid(cesid);
+                    if (dtdel.Rows.Count > 0)
+                    {
+                        if (dtdel.Rows[0]["Settle"].ToString() == "0")
+                        {
+                            if (buol.DeleteByID(cesid) == true)
+                            {
+                                Bind();
+                            }
+                        }
+                        else if (dtdel.Rows[0]["Settle"].ToString() == "1")
+                        {
+                            Response.Write("<script>window.alert(\"这个商品已经进入结算状态，无法退出团购！\");</script>");
+                            Bind();
+                        }
+                    }
+                    break;
+                case "contest":
+                    Bind();
+                    break;
+                default:
+                    break;
+            }
+        }
+        catch (Exception exp)
+        {
+            Fun.MessBox(exp.Message, this.Page);
+        }
+    }
+
+    private void Bind()
+    {
+        DataTable dt = new DataTable();
+	    dt = buol.GetUserlist(buser.GetLogin().UserName, 7);
+        //获得当前页
+        int page;
+        if (Request.Form["DropDownList1"] != null)
+        {
+            page = System.Convert.ToInt32(Request.Form["DropDownList1"]);
+        }
+        else
+        {
+            page = System.Convert.ToInt32(Request.QueryString["CurrentPage"]);
+        }
+
+        if (page <= 0) page = 1;
+
+        PagedDataSource pds2 = new PagedDataSource();
+        DataTable dt1 = dt;
+        pds2.DataSource = dt1.DefaultView;
+        pds2.AllowPaging = true;
+        pds2.PageSize = 12;
+        pds2.CurrentPageIndex = page - 1;
+
+        //把数据传给Repeater
+        cartinfo.DataSource = pds2;
+        cartinfo.DataBind();
+        //显示数据总数
+        Allnum.Text = dt1.DefaultView.Count.ToString();
+        //获取总也数赋给变量
+        int pageCount = pds2.PageCount;
+        int pageIndex = pds2.CurrentPageIndex;
+
+        int topPage = page - 1;
+        int downPage = page + 1;
+        int endPage = pageCount;
+        if (pageCount <= page)
+        {
+            downPage = pageCount;
+            Downpage.Enabled = false;
+        }        //不能下翻页
+        else       //否则允许下翻页并传页码到下一页
+        {
+            Downpage.Enabled = true;
+        }
+        if (topPage <= 0)
+        {
+            topPage = 0;
+            Nextpage.Enabled = false;
+        }      //不能上翻页
+        else          //否则允许上翻页并传页码到下一页
+        {
+            Nextpage.Enabled = true;
+
+        }
+        //给翻页附值
+        Toppage.Text = "<a href=?Currentpage=0>首页</a>";
+        Nextpage.Text = "<a href=?Currentpage=" + topPage + ">上一页</a>";
+        Downpage.Text = "<a href=?Currentpage=" + downPage + ">下一页</a>";
+        Endpage.Text = "<a href=?Currentpage=" + endPage + ">尾页</a>";
+        Nowpage.Text = (page).ToString();
+        PageSize.Text = (pageCount).ToString();
+        pagess.Text = pds2.PageSize.ToString();
+        //下拉选择当前页
+        for (int i = 1; i <= pageCount; i++)
+        {
+            DropDownList1.Items.Add(i.ToString());
+        }
+    } 
+	
+	
+    public string getproimg(string proid)
+    {
+        int id=DataConverter.CLng(proid);
+        M_Product pro=bll.GetproductByid(id);
+        string impro="";
+        string image=pro.Thumbnails;
+        if(!string.IsNullOrEmpty(image)){
+            image=image.ToLower();
+        }
+        if (!String.IsNullOrEmpty(image) && (image.IndexOf(".gif") > -1 || image.IndexOf(".jpg") > -1  || image.IndexOf(".png") > -1 ))
+        {
+            impro = "<img src=" + image + " width=60 height=45>";
+        }
+        else
+        {
+            impro = "<img src=../../UploadFiles/nopic.gif width=60 height=45>";
+        }
+        return impro;
+    }
+    public string getProUnit(string proid)
+    {
+        int id=DataConverter.CLng(proid);
+         M_Product pro=bll.GetproductByid(id);
+
+         return pro.ProUnit;
+    }
+    public string getjiage(string type, string proid)
+    {
+        int id=DataConverter.CLng(proid);
+        int tpe=DataConverter.CLng(type);
+        M_Product pro = bll.GetproductByid(id);
+        string jiag = "";
+        if (type == "1")
+        {
+            double oldprice = Math.Round(pro.ShiPrice, 2);
+            jiag = oldprice.ToString();
+        }
+        else if (type == "2")
+        {
+            jiag = Math.Round(pro.LinPrice, 2).ToString();
+        }
+        if (jiag.IndexOf(".") == -1)
+        {
+            jiag = jiag + ".00";
+        }
+        return jiag;
+    }
+    public string getprojia(string cid)
+    {
+        string jia;
+        if (cid == "0")
+        {
+            jia="进行中";
+        }
+        else
+        {
+            jia="已结束";
+        }
+        return jia;
+    }
+    public string shijia(string jiage)
+    {
+        double shijia = DataConverter.CDouble(jiage);
+        double oldprice = Math.Round(shijia, 2);
+        string jiag = oldprice.ToString();
+        if (jiag.IndexOf(".") == -1)
+        {
+            jiag = jiag + ".00";
+        }
+        return jiag;
+    }
+
+}
