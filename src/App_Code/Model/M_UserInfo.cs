@@ -1,0 +1,11 @@
+using System;
+
+namespace ZoomLa.Model
+{
+    public class M_UserInfo
+    {
+        public int UserID { get; set; }
+        public string UserName { get; set; }
+        public string UserPwd { get; set; }
+    }
+}

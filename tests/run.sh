@@ -1,0 +1,58 @@
+#!/bin/bash
+# Drives the pages as a browser does, on a copy of src/ and a port of their own; prints "N passed, N failed".
+here=$(cd "$(dirname "$0")/.." && pwd)
+tmp=$(mktemp -d)
+base=http://127.0.0.1:18080
+cp -r "$here/src" "$tmp/src"
+rm -f "$tmp/src/App_Data/site.db"
+"$here/start.sh" 18080 "$tmp/src" > "$tmp/site.log" 2>&1 &
+site=$!
+trap 'kill $site; wait $site; rm -rf "$tmp"' EXIT
+for i in $(seq 120); do curl -sf -o /dev/null "$base/OrderSql.aspx" && break; sleep 1; done
+db() { sqlite3 "$tmp/src/App_Data/site.db" "$1"; }
+cookie='Login=UserName=alice&UserPwd=pw1'
+get() { curl -s -b "$cookie" "$base/$1" > "$tmp/page"; }
+# post PAGE CURL-ARGS...: posts the last page's view state back with the fields given
+post()
+{
+    local page=$1
+    shift
+    curl -s -D "$tmp/head" -b "$cookie" --data-urlencode "__VIEWSTATE=$(field __VIEWSTATE)" \
+        --data-urlencode "__EVENTVALIDATION=$(field __EVENTVALIDATION)" "$@" "$base/$page" > "$tmp/next"
+    mv "$tmp/next" "$tmp/page"
+}
+field() { grep -o "<input[^>]*id=\"$1\"[^>]*>" "$tmp/page" | grep -o ' value="[^"]*"' | cut -d'"' -f2; }
+has() { grep -q -- "$1" "$tmp/page"; }
+ids() { grep -o "$1?ID=[0-9]*" "$tmp/page" | cut -d= -f2 | tr '\n' ' '; }
+pass=0
+fail=0
+check() { if eval "$2"; then pass=$((pass + 1)); else fail=$((fail + 1)); echo "FAIL: $1"; fi; }
+
+db "INSERT INTO Users (UserName, UserPwd) VALUES ('alice', 'pw1'), ('bob', 'pw2');
+INSERT INTO OrderSql (UserName, AddTime, PuserID, PuserName, money, Sqlstr, Status, PayState, OrderType, RunState) VALUES
+(1, '2026-01-01 10:00:00', 2, 'bob', 1, 'select 1;', 0, 0, 1, 0), (1, '2026-03-01 10:00:00', 2, 'bob', 3, 'select 3;', 1, 1, 2, 1),
+(1, '2026-02-01 10:00:00', 2, 'bob', 2, 'select 2;', 0, 0, 1, 0), (2, '2026-04-01 10:00:00', 1, 'alice', 4, 'select 4;', 0, 0, 1, 0);"
+
+get OrderSql.aspx
+check "SQL orders: the member's, newest first" '[ "$(ids AddOrderSql.aspx)" = "2 3 1 " ]'
+get "OrderSql.aspx?Type=2"
+check "SQL orders: ?Type= picks one type" '[ "$(ids AddOrderSql.aspx)" = "2 " ] && has 消费上报 && has 已审核 && has 已执行 && has 已付款'
+post "OrderSql.aspx?Type=2" --data-urlencode '__EVENTTARGET=Repeater1$ctl00$save'
+check "SQL orders: download" 'grep -q "filename=20260301100000.sql" "$tmp/head" && [ "$(cat "$tmp/page")" = "select 3;" ]'
+
+get AddOrderSql.aspx
+post AddOrderSql.aspx -d __EVENTTARGET=PuserID -d PuserID=2 -d OrderType=1
+check "add: PuserID names a member" '[ "$(field PuserName)" = bob ] && ! has 没有此会员'
+post AddOrderSql.aspx -d __EVENTTARGET=PuserID -d PuserID=99 -d OrderType=1
+check "add: PuserID names no member" '[ -z "$(field PuserName)" ] && has 没有此会员'
+get AddOrderSql.aspx
+post AddOrderSql.aspx -d PuserID=2 -d PuserName=bob -d money=12.5 -d OrderType=2 -d Sqlstr=select+5 -d remark=hi --data-urlencode Button1=提交
+check "add: the row written" 'has 添加成功 && [ "$(db "SELECT UserName, PuserID, PuserName, money, Sqlstr, Remark, OrderType, Status, RunState FROM OrderSql WHERE ID=5")" = "1|2|bob|12.5|select 5|hi|2|0|0" ]'
+get AddOrderSql.aspx
+post AddOrderSql.aspx -d PuserID=2 -d PuserName=bob -d money= -d OrderType=1 --data-urlencode Button1=提交
+check "add: empty money" 'has 不能为空 && [ "$(db "SELECT COUNT(*) FROM OrderSql")" = 5 ]'
+get "AddOrderSql.aspx?ID=2"
+check "add: view by ?ID=" '[ "$(field money)" = 3.00 ] && [ "$(field PuserName)" = bob ] && has "select 3;" && ! has Button1'
+
+echo "$pass passed, $fail failed"
+[ $fail = 0 ]
