@@ -120,17 +120,20 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
 
         }
         //给翻页附值
-        Toppage.Text = "<a href=?Currentpage=0>首页</a>";
-        Nextpage.Text = "<a href=?Currentpage=" + topPage + ">上一页</a>";
-        Downpage.Text = "<a href=?Currentpage=" + downPage + ">下一页</a>";
-        Endpage.Text = "<a href=?Currentpage=" + endPage + ">尾页</a>";
+        Toppage.Text = "<a href=?menu=contest&Currentpage=0>首页</a>";
+        Nextpage.Text = "<a href=?menu=contest&Currentpage=" + topPage + ">上一页</a>";
+        Downpage.Text = "<a href=?menu=contest&Currentpage=" + downPage + ">下一页</a>";
+        Endpage.Text = "<a href=?menu=contest&Currentpage=" + endPage + ">尾页</a>";
         Nowpage.Text = (page).ToString();
         PageSize.Text = (pageCount).ToString();
         pagess.Text = pds2.PageSize.ToString();
         //下拉选择当前页
-        for (int i = 1; i <= pageCount; i++)
+        if (!Page.IsPostBack)
         {
-            DropDownList1.Items.Add(i.ToString());
+            for (int i = 1; i <= pageCount; i++)
+            {
+                DropDownList1.Items.Add(i.ToString());
+            }
         }
     } 
 	

@@ -1,0 +1,8 @@
+using System;
+
+namespace ZoomLa.BLL
+{
+    public class B_CartPro
+    {
+    }
+}
