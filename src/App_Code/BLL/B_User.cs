@@ -1,3 +1,5 @@
+// Stand-in for the site's sign-in: the sign-in page is not part of this code. GetLogin reads the
+// Login cookie (UserName, UserPwd) and returns the member that it names, or an empty M_UserInfo.
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -7,10 +9,6 @@ using ZoomLa.Model;
 
 namespace ZoomLa.BLL
 {
-    /// <summary>
-    /// Stand-in for the site's sign-in: the sign-in page is not part of this code. GetLogin reads the
-    /// Login cookie (UserName, UserPwd) and returns the member that it names, or an empty M_UserInfo.
-    /// </summary>
     public class B_User
     {
         public M_UserInfo GetLogin()
