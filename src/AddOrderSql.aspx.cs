@@ -26,6 +26,10 @@ public partial class User_AddOrderSql : System.Web.UI.Page
         {
             int id = Convert.ToInt32(Request["ID"]);
             model = pll.Select(id);
+            if (model.UserName != ull.GetLogin().UserID)
+            {
+                Response.Redirect("OrderSql.aspx");
+            }
             PuserID.Text = model.PuserID.ToString();
             PuserName.Text = model.PuserName.ToString();
             money.Text = model.money.ToString("0.00");

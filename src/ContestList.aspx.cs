@@ -35,7 +35,7 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
             {
                 case "del":
                     DataTable dtdel = buol.GetOrderListByUid(cesid);
-                    if (dtdel.Rows.Count > 0)
+                    if (dtdel.Rows.Count > 0 && dtdel.Rows[0]["UserName"].ToString() == username)
                     {
                         if (dtdel.Rows[0]["Settle"].ToString() == "0")
                         {

@@ -115,8 +115,9 @@ public partial class User_OrderSql : System.Web.UI.Page
         PageSize.Text = (pageCount).ToString();
         txtPage.Text = pds2.PageSize.ToString();
         //下拉选择当前页
-        if (!Page.IsPostBack)
+        if (DropDownList1.Items.Count != pageCount)
         {
+            DropDownList1.Items.Clear();
             for (int i = 1; i <= pageCount; i++)
             {
                 DropDownList1.Items.Add(i.ToString());

@@ -53,6 +53,8 @@ post AddOrderSql.aspx -d PuserID=2 -d PuserName=bob -d money= -d OrderType=1 --d
 check "add: empty money" 'has 不能为空 && [ "$(db "SELECT COUNT(*) FROM OrderSql")" = 5 ]'
 get "AddOrderSql.aspx?ID=2"
 check "add: view by ?ID=" '[ "$(field money)" = 3.00 ] && [ "$(field PuserName)" = bob ] && has "select 3;" && ! has Button1'
+get "AddOrderSql.aspx?ID=4"
+check "add: another member's order is not shown" '! has "select 4;"'
 
 db "INSERT INTO Product (Thumbnails, ProUnit, ShiPrice, LinPrice) VALUES ('UploadFiles/P1.JPG', '件', 10, 8.5), (NULL, '箱', 0, 0);
 INSERT INTO UserOrderList (UserName, OrderType, ProID, Price, Settle) VALUES ('alice', 7, 1, 9.5, 0), ('alice', 7, 2, 20, 1);
@@ -71,6 +73,8 @@ get "ContestList.aspx?menu=del&cid=1"
 check "group buys: quit an unsettled one" '[ "$(db "SELECT COUNT(*) FROM UserOrderList WHERE ID=1")" = 0 ] && [ "$(ids "&cid=")" = "2 3 4 5 6 7 8 9 10 11 12 13 " ]'
 get "ContestList.aspx?menu=del&cid=2"
 check "group buys: a settled one stays" 'has 无法退出团购 && [ "$(db "SELECT COUNT(*) FROM UserOrderList WHERE ID=2")" = 1 ]'
+get "ContestList.aspx?menu=del&cid=14"
+check "group buys: another member's stays" '[ "$(db "SELECT COUNT(*) FROM UserOrderList WHERE ID=14")" = 1 ]'
 get "ContestList.aspx?menu=del&cid=abc"
 check "group buys: cid=abc" 'has "alert(" && [ "$(db "SELECT COUNT(*) FROM UserOrderList")" = 14 ]'
 
