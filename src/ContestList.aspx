@@ -23,10 +23,10 @@
             </ItemTemplate>
         </asp:Repeater>
     </table>
-    共<asp:Label ID="Allnum" runat="server" />件 每页<asp:Label ID="pagess" runat="server" />件
-    <asp:Label ID="Toppage" runat="server" /> <asp:Label ID="Nextpage" runat="server" />
+    共<asp:Label ID="Allnum" runat="server" />件 每页<asp:Label ID="PageSize" runat="server" />件
+    <asp:Label ID="Toppage" runat="server" /> <asp:Label ID="Prevpage" runat="server" />
     <asp:Label ID="Downpage" runat="server" /> <asp:Label ID="Endpage" runat="server" />
-    页次：<asp:Label ID="Nowpage" runat="server" />/<asp:Label ID="PageSize" runat="server" />页
+    页次：<asp:Label ID="Nowpage" runat="server" />/<asp:Label ID="PageCount" runat="server" />页
     转到第<asp:DropDownList ID="DropDownList1" runat="server" AutoPostBack="true" />页
     </form>
 </body>

@@ -26,20 +26,20 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
             int userid = mu.UserID;
             //删除
             string  ltype=Request.QueryString["menu"];
-            int cesid = 0;
+            int cid = 0;
             if (Request.QueryString["cid"] != null)
             {
-                cesid = int.Parse(Request.QueryString["cid"].ToString());
+                cid = int.Parse(Request.QueryString["cid"].ToString());
             }
             switch (ltype)
             {
                 case "del":
-                    DataTable dtdel = buol.GetOrderListByUid(cesid);
+                    DataTable dtdel = buol.GetOrderListByUid(cid);
                     if (dtdel.Rows.Count > 0 && dtdel.Rows[0]["UserName"].ToString() == username)
                     {
                         if (dtdel.Rows[0]["Settle"].ToString() == "0")
                         {
-                            if (buol.DeleteByID(cesid) == true)
+                            if (buol.DeleteByID(cid) == true)
                             {
                                 Bind();
                             }
@@ -112,21 +112,21 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
         if (topPage <= 0)
         {
             topPage = 0;
-            Nextpage.Enabled = false;
+            Prevpage.Enabled = false;
         }      //不能上翻页
         else          //否则允许上翻页并传页码到下一页
         {
-            Nextpage.Enabled = true;
+            Prevpage.Enabled = true;
 
         }
         //给翻页附值
         Toppage.Text = "<a href=?menu=contest&Currentpage=0>首页</a>";
-        Nextpage.Text = "<a href=?menu=contest&Currentpage=" + topPage + ">上一页</a>";
+        Prevpage.Text = "<a href=?menu=contest&Currentpage=" + topPage + ">上一页</a>";
         Downpage.Text = "<a href=?menu=contest&Currentpage=" + downPage + ">下一页</a>";
         Endpage.Text = "<a href=?menu=contest&Currentpage=" + endPage + ">尾页</a>";
         Nowpage.Text = (page).ToString();
-        PageSize.Text = (pageCount).ToString();
-        pagess.Text = pds2.PageSize.ToString();
+        PageCount.Text = (pageCount).ToString();
+        PageSize.Text = pds2.PageSize.ToString();
         //下拉选择当前页
         if (!Page.IsPostBack)
         {
@@ -185,10 +185,10 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
         }
         return jiag;
     }
-    public string getprojia(string cid)
+    public string getprojia(string settle)
     {
         string jia;
-        if (cid == "0")
+        if (settle == "0")
         {
             jia="进行中";
         }

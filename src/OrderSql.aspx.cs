@@ -37,7 +37,7 @@ public partial class User_OrderSql : System.Web.UI.Page
     }
 
     #region 绑定数据
-    protected void bind(System.Data.DataTable aa)
+    protected void bind(DataTable dt)
     {
         //获得当前页
         int page;
@@ -53,8 +53,7 @@ public partial class User_OrderSql : System.Web.UI.Page
         if (page <= 0) page = 1;
 
         PagedDataSource pds2 = new PagedDataSource();
-        DataTable dt1 = aa;
-        pds2.DataSource = dt1.DefaultView;
+        pds2.DataSource = dt.DefaultView;
         pds2.AllowPaging = true;
         pds2.PageSize = 10;
         if (Request.QueryString["txtPage"] != null && Request.QueryString["txtPage"] != "")
@@ -65,9 +64,9 @@ public partial class User_OrderSql : System.Web.UI.Page
         {
             pds2.PageSize = DataConverter.CLng(Request.Form["txtPage"]);
         }
-        if (dt1 != null)
+        if (dt != null)
         {
-            if (pds2.PageSize >= dt1.Rows.Count)
+            if (pds2.PageSize >= dt.Rows.Count)
             {
                 pds2.CurrentPageIndex = 0;
                 page = 1;
@@ -79,7 +78,7 @@ public partial class User_OrderSql : System.Web.UI.Page
         Repeater1.DataSource = pds2;
         Repeater1.DataBind();
         //显示数据总数
-        Allnum.Text = dt1.DefaultView.Count.ToString();
+        Allnum.Text = dt.DefaultView.Count.ToString();
         //获取总也数赋给变量
         int pageCount = pds2.PageCount;
         int pageIndex = pds2.CurrentPageIndex;
@@ -99,20 +98,20 @@ public partial class User_OrderSql : System.Web.UI.Page
         if (topPage <= 0)
         {
             topPage = 0;
-            Nextpage.Enabled = false;
+            Prevpage.Enabled = false;
         }      //不能上翻页
         else          //否则允许上翻页并传页码到下一页
         {
-            Nextpage.Enabled = true;
+            Prevpage.Enabled = true;
 
         }
         //给翻页附值
         Toppage.Text = "<a href=?Currentpage=" +0+ "&txtPage="+pds2.PageSize+">首页</a>";
-        Nextpage.Text = "<a href=?Currentpage=" + topPage + "&txtPage=" + pds2.PageSize + ">上一页</a>";
+        Prevpage.Text = "<a href=?Currentpage=" + topPage + "&txtPage=" + pds2.PageSize + ">上一页</a>";
         Downpage.Text = "<a href=?Currentpage=" + downPage + "&txtPage=" + pds2.PageSize + ">下一页</a>";
         Endpage.Text = "<a href=?Currentpage=" + endPage + "&txtPage=" + pds2.PageSize + ">尾页</a>";
         Nowpage.Text = (page).ToString();
-        PageSize.Text = (pageCount).ToString();
+        PageCount.Text = (pageCount).ToString();
         txtPage.Text = pds2.PageSize.ToString();
         //下拉选择当前页
         if (DropDownList1.Items.Count != pageCount)
