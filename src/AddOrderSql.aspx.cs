@@ -85,13 +85,12 @@ public partial class User_AddOrderSql : System.Web.UI.Page
 
         modelA.ID = 1;
         modelA.UserName = ull.GetLogin().UserID;
-        modelA.AddTime = Convert.ToDateTime(System.DateTime.Now);
+        modelA.AddTime = DateTime.Now;
         modelA.PuserID = Convert.ToInt32(PuserID.Text);
         modelA.PuserName = PuserName.Text;
         modelA.money = Convert.ToDouble(money.Text);
         modelA.Sqlstr = Sqlstr.Text;
         modelA.Status = 0;
-        modelA.PayState = 0;
         modelA.PayState = 0;
         modelA.SqlUrl = model.SqlUrl;
         modelA.Remark = remark.Text;

@@ -23,13 +23,12 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
         {
             M_UserInfo mu = buser.GetLogin();
             string username = mu.UserName;
-            int userid = mu.UserID;
             //删除
             string  ltype=Request.QueryString["menu"];
             int cid = 0;
             if (Request.QueryString["cid"] != null)
             {
-                cid = int.Parse(Request.QueryString["cid"].ToString());
+                cid = int.Parse(Request.QueryString["cid"]);
             }
             switch (ltype)
             {
@@ -66,8 +65,7 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
 
     private void Bind()
     {
-        DataTable dt = new DataTable();
-	    dt = buol.GetUserlist(buser.GetLogin().UserName, 7);
+	    DataTable dt = buol.GetUserlist(buser.GetLogin().UserName, 7);
         //获得当前页
         int page;
         if (Request.Form["DropDownList1"] != null)
@@ -82,8 +80,7 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
         if (page <= 0) page = 1;
 
         PagedDataSource pds2 = new PagedDataSource();
-        DataTable dt1 = dt;
-        pds2.DataSource = dt1.DefaultView;
+        pds2.DataSource = dt.DefaultView;
         pds2.AllowPaging = true;
         pds2.PageSize = 12;
         pds2.CurrentPageIndex = page - 1;
@@ -92,10 +89,9 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
         cartinfo.DataSource = pds2;
         cartinfo.DataBind();
         //显示数据总数
-        Allnum.Text = dt1.DefaultView.Count.ToString();
+        Allnum.Text = dt.DefaultView.Count.ToString();
         //获取总也数赋给变量
         int pageCount = pds2.PageCount;
-        int pageIndex = pds2.CurrentPageIndex;
 
         int topPage = page - 1;
         int downPage = page + 1;
@@ -167,13 +163,11 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
     public string getjiage(string type, string proid)
     {
         int id=DataConverter.CLng(proid);
-        int tpe=DataConverter.CLng(type);
         M_Product pro = bll.GetproductByid(id);
         string jiag = "";
         if (type == "1")
         {
-            double oldprice = Math.Round(pro.ShiPrice, 2);
-            jiag = oldprice.ToString();
+            jiag = Math.Round(pro.ShiPrice, 2).ToString();
         }
         else if (type == "2")
         {
@@ -201,8 +195,7 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
     public string shijia(string jiage)
     {
         double shijia = DataConverter.CDouble(jiage);
-        double oldprice = Math.Round(shijia, 2);
-        string jiag = oldprice.ToString();
+        string jiag = Math.Round(shijia, 2).ToString();
         if (jiag.IndexOf(".") == -1)
         {
             jiag = jiag + ".00";

@@ -81,7 +81,6 @@ public partial class User_OrderSql : System.Web.UI.Page
         Allnum.Text = dt.DefaultView.Count.ToString();
         //获取总也数赋给变量
         int pageCount = pds2.PageCount;
-        int pageIndex = pds2.CurrentPageIndex;
 
         int topPage = page - 1;
         int downPage = page + 1;
@@ -106,7 +105,7 @@ public partial class User_OrderSql : System.Web.UI.Page
 
         }
         //给翻页附值
-        Toppage.Text = "<a href=?Currentpage=" +0+ "&txtPage="+pds2.PageSize+">首页</a>";
+        Toppage.Text = "<a href=?Currentpage=0&txtPage="+pds2.PageSize+">首页</a>";
         Prevpage.Text = "<a href=?Currentpage=" + topPage + "&txtPage=" + pds2.PageSize + ">上一页</a>";
         Downpage.Text = "<a href=?Currentpage=" + downPage + "&txtPage=" + pds2.PageSize + ">下一页</a>";
         Endpage.Text = "<a href=?Currentpage=" + endPage + "&txtPage=" + pds2.PageSize + ">尾页</a>";
@@ -201,18 +200,15 @@ public partial class User_OrderSql : System.Web.UI.Page
         int fileid = Convert.ToInt32(e.CommandArgument);
         if (e.CommandName == "save")
         {
-            DataTable dt = new DataTable();
-            dt = bll.Sel(fileid);
+            DataTable dt = bll.Sel(fileid);
             string content = dt.Rows[0]["Sqlstr"].ToString();
-            string filename = "";
-
-            filename = Convert.ToDateTime(dt.Rows[0]["AddTime"]).ToString("yyyyMMddHHmmss") + ".sql";
+            string filename = Convert.ToDateTime(dt.Rows[0]["AddTime"]).ToString("yyyyMMddHHmmss") + ".sql";
 
             Response.Clear();
             Response.Buffer = true;
             Response.ContentType = "text/richtext";
-            Response.AddHeader("content-disposition", "attachment; filename=" + HttpUtility.UrlEncode(filename, System.Text.Encoding.UTF8) + ";size=" + 0);
-            Response.Write(content.ToString());
+            Response.AddHeader("content-disposition", "attachment; filename=" + HttpUtility.UrlEncode(filename, System.Text.Encoding.UTF8) + ";size=0");
+            Response.Write(content);
             Response.Flush();
             Response.End();
 
@@ -222,11 +218,8 @@ public partial class User_OrderSql : System.Web.UI.Page
 
     protected string getUserName(int userid)
     {
-        string username = "";
-        M_UserInfo userinfo = new M_UserInfo();
-        userinfo = buser.GetUserByUserID(userid);
-        username = userinfo.UserName;
-        return username;
+        M_UserInfo userinfo = buser.GetUserByUserID(userid);
+        return userinfo.UserName;
     }
     protected string getOrderType(string type)
     {
